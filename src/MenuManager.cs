@@ -298,7 +298,33 @@ public class MenuManager : MonoBehaviour {
 		Bar_Hp_Gray.fillAmount = maxstamina [SelectedNinja]/10.0f;
 		SetLocationSelectionInterface ();
 	}
+	/// <summary>
+	/// Shows the saved parts on the menu's preview, the way PlayerMesh.StartGenerate dresses the
+	/// player in the arena.
+	/// </summary>
 	public void LoadMarket(){
+		for (int i = 0; i < modelsHair.Length; i++) {
+			modelsHair [i].SetActive (i == idHair);
+		}
+		for (int i = 0; i < modelsArm.Length; i++) {
+			modelsArm [i].SetActive (i == idArm);
+		}
+		for (int i = 0; i < modelsSportKit.Length; i++) {
+			modelsSportKit [i].SetActive (i == idKit);
+			modelsHelmet [i].SetActive (i == idKit);
+		}
+		for (int i = 0; i < modelsSkin.Length; i++) {
+			Material[] changer = modelsSkin [i].materials;
+			changer [1] = colorMaterial [idColor];
+			modelsSkin [i].materials = changer;
+		}
+		modelsArm [idArm].GetComponent<SkinnedMeshRenderer> ().material = colorMaterial [idColor];
+		if (modelsSportKit [idKit].GetComponent<SkinnedMeshRenderer> () != null) {
+			modelsSportKit [idKit].GetComponent<SkinnedMeshRenderer> ().material = colorSportKitMaterial [idColor];
+		}
+		if (modelsHelmet [idKit].GetComponent<SkinnedMeshRenderer> () != null) {
+			modelsHelmet [idKit].GetComponent<SkinnedMeshRenderer> ().material = colorSportKitMaterial [idColor];
+		}
 	}
 	/// <summary>
 	/// r.Next(65, 90) excludes 90, so the letter is 'A' to 'Y'. Range(10, 100) gives 10 to 99. Any
@@ -445,6 +471,7 @@ public class MenuManager : MonoBehaviour {
 		Model_Ninja [SelectedNinja].SetActive (false);
 
 		Panel_NinjaSelect.SetActive (false);
+		NextPanel.SetActive (true);
 
 		FindObjectOfType<LANRIDORFlurry> ().pSetEventStr ("Player selected ninja " + SelectedNinja);
 		SetFightScreen ();
@@ -609,6 +636,8 @@ public class MenuManager : MonoBehaviour {
 		// One level value sets both the enemy's health and its damage.
 		PlayerPrefs.SetInt ("hp_enemy", enemyninja_level);
 		PlayerPrefs.SetInt ("damagemultiplier_enemy", enemyninja_level);
+		GlobalStack.enemyhealth = enemyninja_level;
+		GlobalStack.enemydamage = enemyninja_level;
 		PlayerPrefs.SetInt ("ninja_enemy", enemyninja_model);
 
 		PlayerPrefs.SetInt ("comp_score", 0);

@@ -64,7 +64,7 @@ namespace UnityEngine {
 			var c = new T ();
 			c.gameObject = this;
 			components.Add (c);
-			if (activeInHierarchy && c is MonoBehaviour b) {
+			if (c is MonoBehaviour b && activeInHierarchy) {
 				b.Call ("OnEnable");
 			}
 			return c;
