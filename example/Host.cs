@@ -46,7 +46,7 @@ public static class Host {
 			// UFE's fight: when either fighter is down, the after-battle screen shows.
 			UFE.GetPlayer1 ().currentLifePoints = int.Parse (word[1]);
 			UFE.GetPlayer2 ().currentLifePoints = int.Parse (word[2]);
-			if (int.Parse (word[1]) <= 0 || int.Parse (word[2]) <= 0) {
+			if (UFE.GetPlayer1 ().currentLifePoints <= 0 || UFE.GetPlayer2 ().currentLifePoints <= 0) {
 				afterBattle.SetActive (true);
 				afterBattle.GetComponent<VersusModeAfterBattleScreen> ().OnShow ();
 			}
