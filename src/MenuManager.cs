@@ -281,7 +281,8 @@ public class MenuManager : MonoBehaviour {
 	if(Input.GetMouseButtonDown(0)){
 			Time.timeScale=1;
 		}
-		if (Input.GetKeyDown (KeyCode.Z)) {
+		// Z wipes all progress: a developer's reset, so it works in development builds alone.
+		if (Debug.isDebugBuild && Input.GetKeyDown (KeyCode.Z)) {
 			PlayerPrefs.DeleteAll ();
 		}
 		timeToShowAds -= Time.deltaTime;

@@ -263,6 +263,10 @@ namespace UnityEngine {
 		public static float deltaTime = 0.02f;
 	}
 	public static class Debug {
+		/// <summary>The host runs as a release player.</summary>
+		public static bool isDebugBuild {
+			get { return false; }
+		}
 		public static void Log (object message) {
 			Console.WriteLine (message);
 		}

@@ -178,7 +178,7 @@ public class MenuTests : HostTest {
 	}
 
 	[Fact]
-	public void UpdateRestoresTimeWipesOnZAndShowsTheCaps () {
+	public void UpdateRestoresTimeKeepsProgressOnZAndShowsTheCaps () {
 		Host.Begin ();
 		Assert.Equal (Menu.maxdamage[0] / 10f, Menu.Bar_Boom_Gray.fillAmount);
 		Assert.Equal (Menu.maxstamina[0] / 10f, Menu.Bar_Hp_Gray.fillAmount);
@@ -186,7 +186,7 @@ public class MenuTests : HostTest {
 		Host.Run ("click");
 		Assert.Equal (1, Time.timeScale);
 		Host.Run ("key Z");
-		Assert.False (PlayerPrefs.HasKey ("openninja0"));
+		Assert.True (PlayerPrefs.HasKey ("openninja0"));
 	}
 
 	[Fact]
