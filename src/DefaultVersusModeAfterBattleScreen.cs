@@ -43,7 +43,7 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen {
         // Play this screen onLoadSound
         if (onLoadSound != null) {
             // This reuses the music delay, so the entry sound starts after the StopSounds call
-            // below and is not cut off by it.
+            // above and is not cut off by it.
             UFE.DelayLocalAction(delegate {
                 UFE.PlaySound(onLoadSound);
             }, delayBeforePlayingMusic);
